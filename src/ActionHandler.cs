@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Carries no behaviour.
+/// </summary>
+public class ActionHandler : MonoBehaviour {
+
+}

@@ -1,0 +1,16 @@
+using UnityEngine;
+
+public class ArrowEffect : MonoBehaviour {
+
+	// Use this for initialization
+	void Start () {
+	
+		// Endless ping-pong shrink to 0.98 wide gives a gentle pulse.
+		iTween.ScaleTo(this.gameObject, iTween.Hash("x",0.98, "loopType",iTween.LoopType.pingPong, "speed",0.1f, "easeType",iTween.EaseType.linear));
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+	}
+}
