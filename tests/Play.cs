@@ -10,9 +10,15 @@ using Xunit;
 /// </summary>
 static class Play
 {
-	public static void From (params string[] commands)
+	public static readonly string[] ToMenu = { "wait 6" };
+	public static readonly string[] ToSelection = { "wait 6", "send MainMenu onBtnEvents 2", "wait 1" };
+	public static readonly string[] ToSurgery = { "wait 6", "send MainMenu onBtnEvents 2", "wait 1", "send SelectionScene levelSelection 2", "wait 6" };
+	public static readonly string[] ToClampDialog = ToSurgery.Concat (new[] { "drag clamp wideNoseRect 0.3", "wait 1" }).ToArray ();
+
+	public static void From (string[] start, params string[] commands)
 	{
 		Host.Begin ();
+		Then (start);
 		Then (commands);
 	}
 
@@ -23,5 +29,9 @@ static class Play
 
 	public static bool Saw (string line) { return Engine.log.Contains (line); }
 
-	public static int Count (string line) { return Engine.log.Count (l => l == line); }
+	public static GameObject Find (string name) { return GameObject.Find (name); }
+
+	public static Vector3 At (string name) { return GameObject.Find (name).transform.position; }
+
+	public static string Sprite (string name) { return GameObject.Find (name).GetComponent<tk2dSprite> ().spriteName; }
 }

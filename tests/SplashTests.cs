@@ -6,7 +6,7 @@ public class SplashTests
 	[Fact]
 	public void SplashScalesTheLettersInAndLoadsTheMenuAtFiveAndAHalfSeconds ()
 	{
-		Play.From ("wait 1");
+		Play.From (new[] { "wait 1" });
 		Assert.Equal (1, PlayerPrefs.GetInt ("rating_dialog", 0));
 		Assert.Equal (1f, GameObject.Find ("sp1").transform.localScale.x, 3);
 		Assert.Equal (0f, GameObject.Find ("sp2").transform.localScale.x);
