@@ -27,12 +27,7 @@ public class AccelerometerInput : MonoBehaviour {
 			}
 		}
 		if (isVertical) {
-			if (this.gameObject.transform.position.y > minY) {
-				// Each bound check applies the tilt separately, so inside both bounds the tilt is
-				// applied twice in one frame.
-				transform.Translate (0, Input.acceleration.y, -Input.acceleration.z);
-			}
-			if (this.gameObject.transform.position.y < maxY) {
+			if (this.gameObject.transform.position.y > minY && this.gameObject.transform.position.y < maxY) {
 				transform.Translate (0, Input.acceleration.y, -Input.acceleration.z);
 			}
 		}

@@ -18,7 +18,7 @@ public class EffectTests
 	}
 
 	[Fact]
-	public void TiltMovesTheCloudInsideItsRangeAndItDriftsBack ()
+	public void TiltMovesTheCloudOnceAFrameInsideItsRangesAndItDriftsBackAcross ()
 	{
 		Play.From (Play.ToMenu, "tilt 1 0 0", "wait 1");
 		Assert.Equal (-1f, Play.At ("cloud").x, 3);
@@ -26,6 +26,10 @@ public class EffectTests
 		Assert.True (Play.At ("cloud").x > 6f);
 		Play.Then ("wait 1");
 		Assert.InRange (Play.At ("cloud").x, 5.9f, 6f);
+		Play.Then ("tilt 0 0.1 0", "wait 0.02");
+		Assert.Equal (5.1f, Play.At ("cloud").y, 3);
+		Play.Then ("wait 1");
+		Assert.InRange (Play.At ("cloud").y, 7f, 7.1f);
 	}
 
 	[Fact]
