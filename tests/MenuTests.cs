@@ -26,17 +26,6 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void MenuHidesTheBannerAndShowsNoAdOnceAdsWereRemoved ()
-	{
-		Host.Begin ();
-		PlayerPrefsX.SetBool ("removeads", false);
-		Play.Then ("wait 12");
-		Assert.True (Play.Saw ("Ad banner hidden"));
-		Assert.False (Play.Saw ("Ad banner shown"));
-		Assert.False (Play.Saw ("Ad sequence 0"));
-	}
-
-	[Fact]
 	public void RatingDialogSlidesInOnALaterMenuVisitUntilThePlayerRates ()
 	{
 		Play.From (Play.ToMenu, "wait 2");

@@ -21,11 +21,15 @@ public class SplashTests
 	}
 
 	[Fact]
-	public void SplashHidesTheBannerOnceAdsWereRemoved ()
+	public void SplashAndMenuHideTheBannerAndShowNoAdOnceAdsWereRemoved ()
 	{
 		Host.Begin ();
 		PlayerPrefsX.SetBool ("removeads", false);
 		Play.Then ("wait 0.1");
 		Assert.True (Play.Saw ("Ad banner hidden"));
+		Play.Then ("wait 12");
+		Assert.Equal (2, Engine.log.FindAll (l => l == "Ad banner hidden").Count);
+		Assert.False (Play.Saw ("Ad banner shown"));
+		Assert.False (Play.Saw ("Ad sequence 0"));
 	}
 }
