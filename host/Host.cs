@@ -3,7 +3,7 @@
 //   wait SECONDS                  run the game for that long
 //   send OBJECT METHOD [ARG]      what a button wired in the scene does (ARG: a number, else an object)
 //   drag TOOL TARGET [SECONDS]    touch the tool, move it onto the target, hold (1 s), let go
-//   back                          the Android back key, for a frame
+//   back [SECONDS]                hold the Android back key, for a frame or that long
 //   tilt X Y Z                    the device's tilt from now on
 using System;
 using System.Globalization;
@@ -42,7 +42,7 @@ public static class Host
 			case "wait": Engine.Run (Number (words [1])); break;
 			case "send": Find (words [1]).SendMessage (words [2], words.Length > 3 ? Argument (words [3]) : null); Engine.Frame (); break;
 			case "drag": Drag (Find (words [1]), Find (words [2]), words.Length > 3 ? Number (words [3]) : 1f); break;
-			case "back": Input.key = KeyCode.Escape; Engine.Frame (); Input.key = KeyCode.None; break;
+			case "back": Input.key = KeyCode.Escape; Engine.Run (words.Length > 1 ? Number (words [1]) : Time.deltaTime); Input.key = Input.keyBefore = KeyCode.None; break;
 			case "tilt": Input.acceleration = new Vector3 (Number (words [1]), Number (words [2]), Number (words [3])); break;
 			default: throw new ArgumentException ("no such command");
 			}

@@ -100,7 +100,7 @@ public class MainMenu : MonoBehaviour
 	// Update is called once per frame
 	void Update ()
 	{
-		if (Application.platform == RuntimePlatform.Android && Input.GetKey (KeyCode.Escape)) {
+		if (Application.platform == RuntimePlatform.Android && Input.GetKeyDown (KeyCode.Escape)) {
 			Debug.Log ("hiiiii");
 			GameManager.Instance.loadAndroidNative ();
 			// "MainMenu" and "exitGame" must match this object's name and the method above for the

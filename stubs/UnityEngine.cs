@@ -191,7 +191,7 @@ namespace UnityEngine
 			log.Clear ();
 			PlayerPrefs.all.Clear ();
 			Input.acceleration = Input.mousePosition = new Vector3 ();
-			Input.key = KeyCode.None;
+			Input.key = Input.keyBefore = KeyCode.None;
 			Application.platform = RuntimePlatform.LinuxPlayer;
 			nextLevel = -1;
 			time = 0;
@@ -223,6 +223,7 @@ namespace UnityEngine
 			}
 			foreach (Object o in doomed.ToList ()) Kill (o);
 			doomed.Clear ();
+			Input.keyBefore = Input.key;
 			if (nextLevel >= 0) {
 				int level = nextLevel;
 				nextLevel = -1;
@@ -325,8 +326,9 @@ namespace UnityEngine
 	public static class Input
 	{
 		public static Vector3 acceleration, mousePosition;
-		internal static KeyCode key;
+		internal static KeyCode key, keyBefore;
 		public static bool GetKey (KeyCode code) { return code == key; }
+		public static bool GetKeyDown (KeyCode code) { return code == key && code != keyBefore; }
 	}
 
 	public static class Time

@@ -46,6 +46,8 @@ public class MenuTests
 		Application.platform = RuntimePlatform.Android;
 		Play.Then ("back");
 		Assert.True (Play.Saw ("Native com.example.nosesurgery.NativePlugin.showAlert(exitGame, MainMenu, Are you sure you want to exit ?)"));
+		Play.Then ("back 0.5");
+		Assert.Equal (2, Engine.log.FindAll (l => l.Contains ("showAlert")).Count);
 		Assert.False (Play.Saw ("Application.Quit"));
 		Play.Then ("send MainMenu exitGame");
 		Assert.True (Play.Saw ("Application.Quit"));
