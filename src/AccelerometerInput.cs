@@ -28,7 +28,11 @@ public class AccelerometerInput : MonoBehaviour {
 		}
 		if (isVertical) {
 			if (this.gameObject.transform.position.y > minY && this.gameObject.transform.position.y < maxY) {
-				transform.Translate (0, Input.acceleration.y, -Input.acceleration.z);
+				transform.Translate (0, Input.acceleration.y * Time.deltaTime * speed, -Input.acceleration.z * Time.deltaTime * speed);
+			} else if (this.gameObject.transform.position.y < minY) {
+				transform.Translate (0, 0.5f * Time.deltaTime, 0, Space.World);
+			} else {
+				transform.Translate (0, -0.5f * Time.deltaTime, 0, Space.World);
 			}
 		}
 	}

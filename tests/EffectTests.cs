@@ -26,10 +26,12 @@ public class EffectTests
 		Assert.True (Play.At ("cloud").x > 6f);
 		Play.Then ("wait 1");
 		Assert.InRange (Play.At ("cloud").x, 5.9f, 6f);
-		Play.Then ("tilt 0 0.1 0", "wait 0.02");
-		Assert.Equal (5.1f, Play.At ("cloud").y, 3);
+		Play.Then ("tilt 0 1.5 0", "wait 0.02");
+		Assert.Equal (5.06f, Play.At ("cloud").y, 3);
 		Play.Then ("wait 1");
-		Assert.InRange (Play.At ("cloud").y, 7f, 7.1f);
+		Assert.InRange (Play.At ("cloud").y, 6.99f, 7.06f);
+		Play.Then ("tilt 0 0 0", "wait 1");
+		Assert.InRange (Play.At ("cloud").y, 6.99f, 7f);
 	}
 
 	[Fact]
