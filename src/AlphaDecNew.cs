@@ -78,7 +78,7 @@ public class AlphaDecNew : MonoBehaviour {
 								completeionSound.audio.Play();
 							}
 							objTmp.renderer.enabled = false;
-							if(TargetObject)
+							if(TargetObject && !actionName.Equals(string.Empty))
 							{
 								// The finished object is passed only when objSend is set and an
 								// action name is given.
