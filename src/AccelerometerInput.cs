@@ -23,7 +23,7 @@ public class AccelerometerInput : MonoBehaviour {
 				// Outside the range it drifts back in at 0.5 units per second, ignoring tilt.
 				transform.Translate (0.5f * Time.deltaTime, 0, 0, Space.World);
 			} else {
-				transform.Translate (-0.5f * Time.deltaTime, 0 * Time.deltaTime, 0, Space.World);
+				transform.Translate (-0.5f * Time.deltaTime, 0, 0, Space.World);
 			}
 		}
 		if (isVertical) {

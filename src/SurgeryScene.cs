@@ -197,8 +197,7 @@ public class SurgeryScene : MonoBehaviour {
 		// The looping drip tween must be stopped, or it would keep moving the drop after it is
 		// reset.
 		iTween.Stop (GameObject.Find ("drop"));
-		Vector3 pos = Drag.setPosOnUP;
-		iTween.MoveTo(GameObject.Find("dropper"), iTween.Hash("position",pos, "time",1f, "easeType",iTween.EaseType.linear));
+		iTween.MoveTo(GameObject.Find("dropper"), iTween.Hash("position",Drag.setPosOnUP, "time",1f, "easeType",iTween.EaseType.linear));
 		iTween.RotateTo(GameObject.Find("dropper"), iTween.Hash("z",0d, "speed",190f, "easeType",iTween.EaseType.linear));
 		yield return new WaitForSeconds(1f);
 		objCounter++;
