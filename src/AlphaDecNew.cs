@@ -80,9 +80,8 @@ public class AlphaDecNew : MonoBehaviour {
 							objTmp.renderer.enabled = false;
 							if(TargetObject && !actionName.Equals(string.Empty))
 							{
-								// The finished object is passed only when objSend is set and an
-								// action name is given.
-								if(!actionName.Equals(string.Empty) && objSend)
+								// The finished object is passed only when objSend is set.
+								if(objSend)
 								{
 									TargetObject.SendMessage(actionName, objTmp);
 								}else{
